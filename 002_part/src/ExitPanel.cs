@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class ExitPanel : global::UnityEngine.MonoBehaviour
 {
+	public GameObject Panel;
+
 	public virtual void ExitApp()
 	{
 		Application.Quit();

@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The game's static state outlives a scene, as in Unity: no two tests run at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts on an empty engine, with the game's static state as at launch.</summary>
+public abstract class GameTest : IDisposable
+{
+	protected GameTest()
+	{
+		Engine.Reset();
+		UnityEngine.Random.InitState(7);
+		CommonManager.orderCreated = CommonManager.orderCreated1 = false;
+		CommonManager.isDoorOpened = CommonManager.isDoorOpened1 = false;
+	}
+
+	public void Dispose() { Engine.Reset(); }
+}
