@@ -19,6 +19,9 @@ public static class Scenes
 		Host.SettingPanel();
 		Host.Add<SwitchScene>("SwitchScene");
 		ShoeShopMenu menu = Host.Add<ShoeShopMenu>("ShoeShopMenu");
+		menu.popup.SetActive(false);
+		menu.OrderPopup.SetActive(false);
+		menu.StartBtn.SetActive(false);
 		menu.chars = Host.Objs(3, menu.Characters);
 		menu.startPos.transform.position = new Vector3(-10, 0, 0);
 		menu.ShoeTopSpr = Host.Sprites("Top", 18);

@@ -1,5 +1,7 @@
 using System;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The game's static state outlives a scene, as in Unity: no two tests run at once.
@@ -17,4 +19,16 @@ public abstract class GameTest : IDisposable
 	}
 
 	public void Dispose() { Engine.Reset(); }
+
+	/// <summary>Loads the scene, the host building it as its scene file would, and starts it.</summary>
+	protected static void Load(string scene, Action build)
+	{
+		UnityAction<Scene, LoadSceneMode> handler = (s, m) => build();
+		Engine.SceneNames = new[] { scene };
+		SceneManager.sceneLoaded += handler;
+		SceneManager.LoadScene(scene);
+		Engine.Frame();
+		SceneManager.sceneLoaded -= handler;
+		Engine.Frame();
+	}
 }
