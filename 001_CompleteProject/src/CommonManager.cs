@@ -106,6 +106,9 @@ public class CommonManager : MonoBehaviour {
         // The name carries itemID so the value can be read back later.
         temp.name = itemID.ToString();
         temp.SetActive(true);
+        // groupID is the note's denomination index, which MoneyManager matches to its slot.
+        ObjManager objMngr = temp.GetComponent<ObjManager>();
+        if (objMngr != null) objMngr.myGroup = groupID;
         return SetSprite(temp, spr, ratio);
     }
 

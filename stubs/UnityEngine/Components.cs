@@ -61,7 +61,7 @@ namespace UnityEngine
 		public string sortingLayerName { get; set; } = "Default";
 	}
 
-	/// <summary>A plain mapping: one world unit per screen unit.</summary>
+	/// <summary>A plain mapping: one world unit per screen unit, z the depth in front of the camera.</summary>
 	public class Camera : Behaviour
 	{
 		static readonly Camera plain = new Camera();
@@ -74,7 +74,10 @@ namespace UnityEngine
 				return g != null ? g.GetComponent<Camera>() : plain;
 			}
 		}
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
+		public Vector3 ScreenToWorldPoint(Vector3 position)
+		{
+			return new Vector3(position.x, position.y, position.z + (gameObject != null ? transform.position.z : 0));
+		}
 	}
 
 	public class CanvasGroup : Component
