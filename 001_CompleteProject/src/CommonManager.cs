@@ -230,16 +230,16 @@ public class CommonManager : MonoBehaviour {
 
 
     public static void AddCoins(int n) {
-        int temp = PlayerPrefs.GetInt("CoinCount", 0);
+        int temp = PlayerPrefs.GetInt("CoinsCount", 0);
         temp += n;
-        PlayerPrefs.SetInt("CoinCount", temp);
+        PlayerPrefs.SetInt("CoinsCount", temp);
     }
 
     public static void RemoveCoins(int n) {
-        int temp = PlayerPrefs.GetInt("CoinCount", 0);
+        int temp = PlayerPrefs.GetInt("CoinsCount", 0);
         // No lower bound is applied, so the stored count can go below zero.
         temp -= n;
-        PlayerPrefs.SetInt("CoinCount", temp);
+        PlayerPrefs.SetInt("CoinsCount", temp);
     }
 
     public static void UpdateLevels(int n) {

@@ -291,6 +291,8 @@ namespace UnityEngine
 			now = frameCount * (double)deltaTime;
 			keysDown = keysPressed;
 			keysPressed = new HashSet<KeyCode>();
+			List<Action> actions = nextFrame;
+			nextFrame = new List<Action>();
 			behaviours.RemoveAll(b => b.destroyed);
 			MonoBehaviour[] all = behaviours.ToArray();
 			foreach (MonoBehaviour m in all)
@@ -304,8 +306,6 @@ namespace UnityEngine
 				if (m.awoken && !m.started && Runs(m)) { m.started = true; Call(m, "Start", null); }
 			foreach (MonoBehaviour m in all)
 				if (m.started && Runs(m)) Call(m, "Update", null);
-			List<Action> actions = nextFrame;
-			nextFrame = new List<Action>();
 			foreach (Action a in actions) a();
 			foreach (Timed t in invokes.Where(t => t.due <= now + 1e-6).OrderBy(t => t.due).ToArray())
 			{
