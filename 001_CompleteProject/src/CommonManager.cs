@@ -253,7 +253,7 @@ public class CommonManager : MonoBehaviour {
         levelsComplete[n] = "1";
         temp = string.Empty;
         for (int i = 0; i < levelsComplete.Length; i++) {
-            temp = temp + levelsComplete[i];
+            temp = temp + (levelsComplete[i] ?? "0");
         }
         PlayerPrefs.SetString("Level", temp);
         print("STR " + temp);
