@@ -14,6 +14,7 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Reset();
 		UnityEngine.Random.InitState(7);
+		UnityEngine.Purchasing.UnityPurchasing.PaymentsAccepted = false;
 		CommonManager.orderCreated = CommonManager.orderCreated1 = false;
 		CommonManager.isDoorOpened = CommonManager.isDoorOpened1 = false;
 	}

@@ -19,7 +19,6 @@ public class StoreTests : GameTest
 
 	public StoreTests()
 	{
-		UnityPurchasing.PaymentsAccepted = false;
 		foreach (string f in new[] { "m_StoreController", "m_StoreExtensionProvider" })
 			typeof(Purchaser).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
