@@ -43,6 +43,7 @@ public class CounterTests : GameTest
 		bill.cashPos.transform.position = new Vector3(-5, 0, 0);
 		bill.endPos.transform.position = new Vector3(20, 0, 0);
 		foreach (GameObject g in new[] { bill.nextBtn, bill.printer, bill.bag1, bill.sticker2 }) g.SetActive(false);
+		bill.bag1.AddComponent<CanvasGroup>().interactable = false;
 		Engine.Frame();
 
 		Assert.True(bill.chars[1].activeSelf);
@@ -71,7 +72,12 @@ public class CounterTests : GameTest
 		Assert.True(bill.printer.activeSelf);
 		Assert.True(bill.bag1.activeSelf);
 
-		bill.beginDragSticker(); bill.onDragSticker(); bill.endDragSticker();
+		bill.bag1.transform.position = new Vector3(0, 3, 0);
+		Vector3 stickerAt = bill.sticker1.transform.position;
+		Host.Drag(bill.sticker1, Host.Obj("Corner", null, 40, 30), _ => bill.beginDragSticker(), bill.onDragSticker, bill.endDragSticker);
+		Assert.Equal(stickerAt, bill.sticker1.transform.position);
+		Assert.False(bill.bag1.GetComponent<CanvasGroup>().interactable);
+		Host.Drag(bill.sticker1, bill.bag1, _ => bill.beginDragSticker(), bill.onDragSticker, bill.endDragSticker);
 		Assert.False(bill.sticker1.activeSelf);
 		Assert.True(bill.bag1.GetComponent<CanvasGroup>().interactable);
 		bill.beginDragBag(); bill.onDragBag(); bill.endDragBag();

@@ -156,7 +156,7 @@ public class BillingManager1 : MonoBehaviour
 	}
 	public void endDragSticker()
 	{
-		float dist = sticker2.getDistance (printer);
+		float dist = sticker1.getDistance (bag1);
 		if (dist < 4) 
 		{
 			sticker1.SetActive (false);
