@@ -87,7 +87,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void StoreUnpaidAnswerGrantsNothing()
+	public void StoreUnpaidAnswerGrantsNothingAndAPaidOneReachesTheReloadedStore()
 	{
 		StartStore();
 		BuyEverything();
@@ -96,6 +96,12 @@ public class StoreTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("BOY_SHOP"));
 		Assert.True(coins.unlockall_btn.activeSelf);
 		Assert.Null(GameObject.Find("Parent"));
+
+		Load("Store", Store);
+		Assert.True(coins.unlockall_btn.activeSelf);
+		UnityPurchasing.PaymentsAccepted = true;
+		coins.buyUnlockAll();
+		Assert.False(coins.unlockall_btn.activeSelf);
 	}
 
 	[Fact]

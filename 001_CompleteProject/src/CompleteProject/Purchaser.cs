@@ -279,6 +279,7 @@ namespace CompleteProject
 
         public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
         {
+            purchase = PurchaseCoins.Instance;
             
             // A consumable product has been purchased by this user.
             if (String.Equals(args.purchasedProduct.definition.id, PRODUCT_100_COINS, StringComparison.Ordinal))
@@ -351,6 +352,7 @@ namespace CompleteProject
             // A product purchase attempt did not succeed. Check failureReason for more detail. Consider sharing 
             // this reason with the user to guide their troubleshooting actions.
             Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}", product.definition.storeSpecificId, failureReason));
+            purchase = PurchaseCoins.Instance;
             purchase.PurchaseFailed();
         }
     }
