@@ -11,7 +11,7 @@ using UnityEngine.UI;
 using VascoGames.MoreGames;
 using Xunit;
 
-/// <summary>The coin store, rewarded-video unlocks, ad callbacks and more games.</summary>
+/// <summary>The coin store, rewarded-video unlocks and coins, and more games.</summary>
 public class StoreTests : GameTest
 {
 	Purchaser purchaser;
@@ -184,16 +184,24 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void AdCallbacksRaiseTheirEventsAndMoreGamesOpens()
+	public void VideoCoinsComeForEachWatchedVideoAndMoreGamesOpens()
 	{
+		Host.Add<CG_MediationHandler>("CG_MediationHandler");
+		Store();
 		VideoAdsManager ads = Host.Add<VideoAdsManager>("VideoAds");
-		int complete = 0, notReady = 0, available = 0;
+		UnityEditor.Events.UnityEventTools.AddPersistentListener(ads.OnComplete, coins.Claim20CoinsOnVideo);
+		int complete = 0, notReady = 0;
 		ads.OnComplete.AddListener(() => complete++);
 		ads.OnNotReady.AddListener(() => notReady++);
-		ads.OnAvailable.AddListener(() => available++);
-		foreach (string m in new[] { "RewardedVideoAdResultComplete", "RewardedVideoAdResultIncomplete", "RewardedVideoAdAvailable", "RewardedVideoAdFetchFailed", "RewardedVideoAdShowFailed" })
-			ads.gameObject.SendMessage(m, "tag");
-		Assert.Equal(new[] { 1, 3, 1 }, new[] { complete, notReady, available });
+		Engine.Frame();
+		for (int view = 0; view < 2; view++)
+		{
+			Engine.Frame();
+			ads.ShowRewardedAd();
+		}
+		ads.ShowRewardedAd();
+		Assert.Equal(new[] { 2, 0 }, new[] { complete, notReady });
+		Assert.Equal(40, PlayerPrefs.GetInt("CoinsCount"));
 
 		MoreGamesManager more = Host.Obj("MoreGamesManager").AddComponent<MoreGamesManager>();
 		MoreButtonClick button = Host.Obj("More").AddComponent<MoreButtonClick>();

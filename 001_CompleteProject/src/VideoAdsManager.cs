@@ -21,16 +21,46 @@ public class VideoAdsManager : MonoBehaviour {
 	public void ShowRewardedAd()
     {
         Debug.Log("RewardAd - ShowRewardedAd - Begin");
+        if (CG_MediationHandler.Instance == null)
+        {
+            Debug.Log("RewardAd - ShowRewardedAd - CG_MediationHandler Instance = null");
+            return;
+        }
+        CG_MediationHandler.Instance.ShowRewardBasedVideo();
+    }
+
+    void OnEnable()
+    {
+        if (CG_MediationHandler.Instance != null)
+        {
+            CG_MediationHandler.Instance.RequestRewardBasedVideo ();
+            CG_MediationHandler.Instance.rewardBasedVideo.OnAdRewarded += RewardedVideoAdResultComplete;
+            CG_MediationHandler.Instance.rewardBasedVideo.OnAdLoaded += RewardedVideoAdAvailable;
+            CG_MediationHandler.Instance.rewardBasedVideo.OnAdFailedToLoad += RewardedVideoAdFetchFailed;
+        }
+    }
+
+    void OnDisable()
+    {
+        if (CG_MediationHandler.Instance != null)
+        {
+            CG_MediationHandler.Instance.rewardBasedVideo.OnAdRewarded -= RewardedVideoAdResultComplete;
+            CG_MediationHandler.Instance.rewardBasedVideo.OnAdLoaded -= RewardedVideoAdAvailable;
+            CG_MediationHandler.Instance.rewardBasedVideo.OnAdFailedToLoad -= RewardedVideoAdFetchFailed;
+        }
     }
    
 
     /// <summary>
     /// Each handler logs the tag and forwards to its UnityEvent.
     /// </summary>
-    void RewardedVideoAdResultComplete(string adTag)
+    void RewardedVideoAdResultComplete(object n, System.EventArgs adTag)
     {
         Debug.Log("RewardAd - RewardedVideoAdResultComplete - adTag " + adTag);
         OnComplete.Invoke();
+        // The next video is requested, so another view can follow.
+        OnDisable ();
+        OnEnable ();
     }
 
     void RewardedVideoAdResultIncomplete(string adTag)
@@ -39,13 +69,13 @@ public class VideoAdsManager : MonoBehaviour {
         OnNotReady.Invoke();
     }
 
-    void RewardedVideoAdAvailable(string adTag)
+    void RewardedVideoAdAvailable(object n, System.EventArgs adTag)
     {
         Debug.Log("RewardAd - RewardedVideoAdAvailable - adTag " + adTag);
         OnAvailable.Invoke();
     }
 
-    void RewardedVideoAdFetchFailed(string adTag)
+    void RewardedVideoAdFetchFailed(object n, System.EventArgs adTag)
     {
         Debug.Log("RewardAd - RewardedVideoAdFetchFailed - adTag " + adTag);
         OnNotReady.Invoke();
