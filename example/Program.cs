@@ -36,15 +36,13 @@ static class Program
 		GameObject.Find("SwitchScene").GetComponent<SwitchScene>().LoadLevel("ShoeDecor");
 		Engine.Run(1f);
 
-		GameObject[] targets = { decor.ShoeTopColor, decor.ShoeTopColor, decor.ShoeHeelColor, decor.ShoeHeelColor, decor.ShoeTopColor };
+		// The ordered part in groups 0-4; the first design (group 5) and the first stone (group 6).
+		GameObject[] targets = { decor.ShoeTopColor, decor.ShoeTopColor, decor.ShoeHeelColor, decor.ShoeHeelColor, decor.ShoeTopColor, decor.ShoeTopColor, decor.ShoeTopColor };
 		for (int group = 0; group < 7; group++)
 		{
-			if (group < 5)
-			{
-				GameObject button = decor.PanelGroups[group].transform.GetChild(order[group]).gameObject;
-				Host.Drag(button, targets[group], decor.beginDrag, decor.onDrag, decor.EndDrag);
-				Console.WriteLine("Group " + group + ": dragged button " + button.name + " onto the shoe");
-			}
+			GameObject button = decor.PanelGroups[group].transform.GetChild(group < 5 ? order[group] : 0).gameObject;
+			Host.Drag(button, targets[group], decor.beginDrag, decor.onDrag, decor.EndDrag);
+			Console.WriteLine("Group " + group + ": dragged button " + button.name + " onto the shoe");
 			decor.ShowNextPanel();
 			Engine.Run(1f);
 		}
