@@ -42,6 +42,7 @@ public class CounterTests : GameTest
 		bill.machine.transform.position = new Vector3(5, 0, 0);
 		bill.cashPos.transform.position = new Vector3(-5, 0, 0);
 		bill.endPos.transform.position = new Vector3(20, 0, 0);
+		bill.startPos.transform.position = new Vector3(-10, 0, 0);
 		foreach (GameObject g in new[] { bill.nextBtn, bill.printer, bill.bag1, bill.sticker2 }) g.SetActive(false);
 		bill.bag1.AddComponent<CanvasGroup>().interactable = false;
 		Engine.Frame();
@@ -80,7 +81,10 @@ public class CounterTests : GameTest
 		Host.Drag(bill.sticker1, bill.bag1, _ => bill.beginDragSticker(), bill.onDragSticker, bill.endDragSticker);
 		Assert.False(bill.sticker1.activeSelf);
 		Assert.True(bill.bag1.GetComponent<CanvasGroup>().interactable);
-		bill.beginDragBag(); bill.onDragBag(); bill.endDragBag();
+		Host.Drag(bill.bag1, bill.printer, _ => bill.beginDragBag(), bill.onDragBag, bill.endDragBag);
+		Assert.True(bill.bag1.activeSelf);
+		Assert.Equal(new Vector3(0, 3, 0), bill.bag1.transform.position);
+		Host.Drag(bill.bag1, bill.Girl, _ => bill.beginDragBag(), bill.onDragBag, bill.endDragBag);
 		Assert.False(bill.bag1.activeSelf);
 		Assert.True(bill.nextBtn.activeSelf);
 		Engine.Run(3.1f);

@@ -184,7 +184,7 @@ public class BillingManager1 : MonoBehaviour
 	}
 	public void endDragBag()
 	{
-		float dist = printer.getDistance (bag1);
+		float dist = Girl.getDistance (bag1);
 		if (dist < 6) 
 		{
 			EndLevel ();
