@@ -92,11 +92,8 @@ public class CounterTests : GameTest
 		Assert.True(GameObject.Find("AudioManager").GetComponent<AudioManager>().levelFinishSrc.isPlaying);
 	}
 
-	[Fact]
-	public void DonutMixingTakesTheAskedItemsSetBySetThenMixes()
+	static DonutMixing Donut(bool customMode)
 	{
-		AudioManager audio = Host.Audio();
-		Host.SettingPanel();
 		DonutMixing donut = Host.Add<DonutMixing>("Donut");
 		donut.TableItems = Host.Objs(6, null, 10, 0);
 		donut.BowlItems = Host.Objs(6);
@@ -105,12 +102,26 @@ public class CounterTests : GameTest
 		donut.ItemSeperator = new[] { 3, 3 };
 		donut.AnimTime = Enumerable.Repeat(0.5f, 6).ToArray();
 		donut.whiskSpr = Host.Sprites("Whisk", 2);
-		donut.isCustomMode = true;
+		donut.isCustomMode = customMode;
 		UnityEditor.Events.UnityEventTools.AddPersistentListener(donut.CustomEvent, donut.hideObjAndShowPanel);
 		donut.Panel.SetActive(false);
 		donut.MixPart.SetActive(false);
 		donut.nextBtn.SetActive(false);
-		System.Action<int> drop = i => Host.Drag(donut.TableItems[i], donut.Bowl, donut.BeginDragItems, donut.onDragItems, donut.DropItems);
+		return donut;
+	}
+
+	static void DropInBowl(DonutMixing donut, int i)
+	{
+		Host.Drag(donut.TableItems[i], donut.Bowl, donut.BeginDragItems, donut.onDragItems, donut.DropItems);
+	}
+
+	[Fact]
+	public void DonutMixingTakesTheAskedItemsSetBySetThenMixes()
+	{
+		AudioManager audio = Host.Audio();
+		Host.SettingPanel();
+		DonutMixing donut = Donut(true);
+		System.Action<int> drop = i => DropInBowl(donut, i);
 		Engine.Frame();
 		Assert.Equal(Vector3.zero, donut.TableItems[0].transform.localScale);
 		Engine.Run(2.1f);
@@ -146,6 +157,20 @@ public class CounterTests : GameTest
 		Assert.Equal(0f, donut.BowlItems[0].GetComponent<Image>().color.a, 3);
 		Assert.True(donut.nextBtn.activeSelf);
 		Assert.True(audio.levelFinishSrc.isPlaying);
+	}
+
+	[Fact]
+	public void DonutMixingWithoutCustomModeOffersTheNextSetAtOnce()
+	{
+		Host.SettingPanel();
+		DonutMixing donut = Donut(false);
+		Engine.Run(1.1f);
+		for (int i = 0; i < 3; i++) { DropInBowl(donut, i); Engine.Run(0.55f); }
+		Assert.False(donut.Panel.activeSelf);
+		Assert.Equal(3, donut.askID);
+		Assert.True(donut.TableItems[3].GetComponent<CanvasGroup>().interactable);
+		DropInBowl(donut, 3);
+		Assert.True(donut.BowlItemsAnim[3].activeSelf);
 	}
 
 	MoneyManager Money()

@@ -216,6 +216,10 @@ public class DonutMixing : MonoBehaviour {
 
 			startIndx =	endIndx;
 			endIndx += ItemSeperator [setCount];
+			// In custom mode selectWhisk offers the next item.
+			if (!isCustomMode) {
+				ShowNextItem ();
+			}
 
 
 		} else {
