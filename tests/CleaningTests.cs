@@ -80,6 +80,32 @@ public class CleaningTests : GameTest
 	}
 
 	[Fact]
+	public void CleaningRubFrameOverTwoPatchesEndsOnlyOneStep()
+	{
+		Scene();
+		cleaning.dust1 = new[] { Host.Obj("dust", null, 30, 0), Host.Obj("dust", null, 30, 0) };
+		cleaning.dust1[0].GetComponent<Image>().color = new Color(1, 1, 1, 0.02f);
+		cleaning.dust1[1].GetComponent<Image>().color = new Color(1, 1, 1, 0.03f);
+		cleaning.startCleaningProcess();
+		Rub(0, cleaning.dust1[0]);
+		Assert.True(cleaning.CleanObjects[1].activeSelf);
+		Assert.False(cleaningDone);
+		Rub(1, cleaning.drops[0]);
+		Assert.True(cleaningDone);
+	}
+
+	[Fact]
+	public void CleaningOrderShorterThanTheObjectIdsStillCleans()
+	{
+		Scene();
+		cleaning.cleaningOrder = "1";
+		cleaning.startCleaningProcess();
+		Assert.True(cleaning.CleanObjects[1].activeSelf);
+		Rub(1, cleaning.drops[0]);
+		Assert.True(cleaningDone);
+	}
+
+	[Fact]
 	public void CleaningDropOnAnotherGroupsHitReturnsTheItem()
 	{
 		Scene();

@@ -218,8 +218,7 @@ public class CleaningManager : MonoBehaviour {
                         ErrorThrow("Drag End Item Not Set");
                     }
                     dragCount++;
-                    // The shown total is the literal 8, not DragObjects.Length.
-                    DragCountTxt.text = dragCount + " / 8";
+                    DragCountTxt.text = dragCount + " / " + DragObjects.Length;
                     break;
                 }
             }
@@ -263,9 +262,8 @@ public class CleaningManager : MonoBehaviour {
             for (int i = 0; i < cleaningOrder.Length; i++) {
                 tempArr2[i] = int.Parse(cleaningOrder[i].ToString());
             }
-            // rub is sized by the order length but indexed by object id, so every id must be below
-            // that length.
-            rub = new bool[tempArr2.Length];
+            // rub is indexed by object id, so it has one flag per CleanObjects entry.
+            rub = new bool[CleanObjects.Length];
             // curBtn counts order entries already handed out. Every step that enables something
             // advances it.
             curID = tempArr2[curBtn];
@@ -340,7 +338,8 @@ public class CleaningManager : MonoBehaviour {
         if (rub[curID]) {
             curObj.getMousePosition();
             if (curID == 0 && showerMode == 0) {
-                for (int i = 0; i < dust1.Length; i++) {
+                // The loop stops once a step ends, so one drag frame ends at most one step.
+                for (int i = 0; i < dust1.Length && rub[curID]; i++) {
                     if (dust1[i].getAlpha() > 0) {
                         dist = curHit.getDistance(dust1[i]);
                         if (dist < 1.5f) {
@@ -364,7 +363,7 @@ public class CleaningManager : MonoBehaviour {
 
 
             if (curID == 1) {
-                for (int i = 0; i < drops.Length; i++) {
+                for (int i = 0; i < drops.Length && rub[curID]; i++) {
                     if (drops[i].getAlpha() > 0) {
                         dist = curHit.getDistance(drops[i]);
                         if (dist < 0.5f) {
