@@ -184,6 +184,23 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
+	public void RewardsSavedBeforeMoreWereAddedAndRewardsNotReadAtStartKeepEarlierUnlocks()
+	{
+		Host.Add<CG_MediationHandler>("CG_MediationHandler");
+		PlayerPrefs.SetString("GirlShoeDecor", "1");
+		RewardManager rewards = Rewards();
+		Engine.Frame();
+		Assert.False(rewards.rewardBtns[0].activeSelf);
+		Assert.True(rewards.rewardBtns[2].activeSelf);
+
+		Load("Decor", () => { rewards = Rewards(); rewards.rewardOnStart = false; });
+		Engine.Frame();
+		rewards.rewardAdClick(rewards.rewardBtns[2]);
+		rewards.closeAndPlayAd();
+		Assert.Equal("101", PlayerPrefs.GetString("GirlShoeDecor"));
+	}
+
+	[Fact]
 	public void VideoCoinsComeForEachWatchedVideoAndMoreGamesOpens()
 	{
 		Host.Add<CG_MediationHandler>("CG_MediationHandler");

@@ -76,14 +76,14 @@ public class RewardManager : MonoBehaviour {
 
     void checkReward()
     {
-        string s = PlayerPrefs.GetString(rewardName);
+        // A string saved before rewards were added is read with the new ones locked.
+        string s = PlayerPrefs.GetString(rewardName).PadRight(levelsComplete.Length, '0');
         if (isTesting)
         {
             print("Start Check: " + s);
         }
         for (int i = 0; i < levelsComplete.Length; i++)
         {
-            // The saved string must be at least rewardLength characters long, or indexing throws.
             levelsComplete[i] = s[i].ToString();
         }
 
@@ -149,10 +149,11 @@ public class RewardManager : MonoBehaviour {
 
 
         string s = string.Empty;
-
+        // Rewards not read at start keep their saved state.
+        string saved = PlayerPrefs.GetString(rewardName).PadRight(levelsComplete.Length, '0');
         for (int i = 0; i < levelsComplete.Length; i++)
         {
-            s += levelsComplete[i];
+            s += levelsComplete[i] ?? saved[i].ToString();
         }
 
         PlayerPrefs.SetString(rewardName, s);
