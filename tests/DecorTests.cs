@@ -100,10 +100,17 @@ public class DecorTests : GameTest
 	}
 
 	[Fact]
-	public void GirlDecorationDeleteRemovesEveryStoneAtTheEndOfTheFrame()
+	public void GirlDecorationDeleteTakesOffThePatternAndEveryStone()
 	{
-		GirlOrder();
-		for (int g = 0; g < 6; g++) Next();
+		int[] order = GirlOrder();
+		for (int g = 0; g < 4; g++) Next();
+		Drop(4, order[4]);
+		decor.deleteItems();
+		Assert.False(decor.shoeMask.activeSelf);
+		Assert.NotEqual(order[4], decor.curDesignID[4]);
+		Assert.Null(CommonManager.ShoeObjSprs[4]);
+		Next();
+		Next();
 		Drop(6, 0);
 		Drop(6, 1);
 		Assert.Equal(2, decor.DesignParent.transform.childCount);
@@ -142,6 +149,13 @@ public class DecorTests : GameTest
 		{
 			GameObject button = boy.PanelGroups[g].transform.GetChild(order[g]).gameObject;
 			Host.Drag(button, g == 2 || g == 3 ? boy.ShoeHeelColor : boy.ShoeTopColor, boy.beginDrag, boy.onDrag, boy.EndDrag);
+			if (g == 6)
+			{
+				boy.deleteItems();
+				Assert.NotEqual(order[6], boy.curDesignID[6]);
+				Assert.Null(CommonManager.ShoeObjSprs1[6]);
+				Host.Drag(button, boy.ShoeTopColor, boy.beginDrag, boy.onDrag, boy.EndDrag);
+			}
 			if (g == 1)
 				Assert.Same(boy.ShoeTopColorSpr[order[0]], boy.PanelGroups[1].transform.GetChild(7).GetComponent<Image>().sprite);
 			boy.ShowNextPanel();

@@ -330,8 +330,10 @@ public class BoyShoeDecor : MonoBehaviour {
     public void deleteItems()
     {
         DeleteBtn.SetActive(false);
-        // Hiding an item clears only its visibility; curDesignID keeps the last choice, so the
-        // deleted item still counts toward the score.
+        // Groups 4 to 6 fill the slot of their own number; -1 matches no order, so a deleted item
+        // no longer scores, and the bill no longer gets its sprite.
+        curDesignID[curGroup] = -1;
+        CommonManager.ShoeObjSprs1[curGroup] = null;
         if (curGroup == 4)
         {
             shoeMask.SetActive(false);

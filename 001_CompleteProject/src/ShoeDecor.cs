@@ -301,6 +301,9 @@ public class ShoeDecor : MonoBehaviour {
 		if (curGroup == 4)
 		{
 			shoeMask.SetActive(false);
+			// -1 matches no order, so a deleted pattern no longer scores.
+			curDesignID[4] = -1;
+			CommonManager.ShoeObjSprs[4] = null;
 		}
 		else if (curGroup == 5)
 		{
