@@ -352,27 +352,27 @@ public class BoyShoeDecor : MonoBehaviour {
     void LevelEnd()
     {
         // Each of the 7 matching slots adds 0.5, giving a raw score from 0 to 3.5.
-        float tmp_float = 0f;
+        float score = 0f;
         for (int i = 0; i < curDesignID.Length; i++)
         {
             if(CommonManager.curOrderID1[i] == curDesignID[i])
             {
                 print("curOrderID---->>" + CommonManager.curOrderID1[i] + "curDesignID----->>" + curDesignID[i]);
-                tmp_float += (1f / 2f);
+                score += (1f / 2f);
             }
         }
         // Maps the raw score into a bar scale; the 0..5 range arguments come from the extension's
         // own contract. Example: 7 matches give 3.5.
-        float finalTmp_float = ExtensionMethods.SetRange(gameObject, tmp_float, 0, 5);
+        float barRange = ExtensionMethods.SetRange(gameObject, score, 0, 5);
         OrderPopup.EnableDrag(false);
         OrderPopup.Play("MoveToCenter");
         RedesignBtn.SetActive(true);
         billingBtn.SetActive(true);
         loader.SetActive(true);
-        bar.scaleTo(finalTmp_float, 1f, 1f, 2f);
+        bar.scaleTo(barRange, 1f, 1f, 2f);
         PercentTxt.SetActive(true);
         // Shows the scaled value times 100, so the text depends on the range SetRange returns.
-        PercentTxt.GetComponent<UnityEngine.UI.Text>().text = (finalTmp_float*100f) + "%";
+        PercentTxt.GetComponent<UnityEngine.UI.Text>().text = (barRange*100f) + "%";
         matchedTxt.SetActive(true);
         OrderTxt.SetActive(false);
         settingMngr.LevelFinishSnd();

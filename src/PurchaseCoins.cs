@@ -212,16 +212,16 @@ public class PurchaseCoins : MonoBehaviour
             pos.x += UnityEngine.Random.Range(-0.5f, 0.5f);
             pos.y += UnityEngine.Random.Range(-0.2f, 0.2f);
             go.SetPosition(pos);
-            float sss = UnityEngine.Random.Range(0.3f, 0.6f);
+            float scale = UnityEngine.Random.Range(0.3f, 0.6f);
 
-            go.SetScale(sss);
+            go.SetScale(scale);
 
             go.SetActive(true);
             go.name = "Coins";
-            float neww = UnityEngine.Random.Range(0.3f, 1f);
-            go.moveTo(go,CoinPrefab,neww );
+            float time = UnityEngine.Random.Range(0.3f, 1f);
+            go.moveTo(go,CoinPrefab,time );
 
-            go.scaleTo(CoinPrefab.transform.localScale.x, CoinPrefab.transform.localScale.y, 0.4f,neww);
+            go.scaleTo(CoinPrefab.transform.localScale.x, CoinPrefab.transform.localScale.y, 0.4f,time);
         }
         Invoke("DestroyParent", 1f);
     }
