@@ -82,7 +82,7 @@ public class CleaningManager : MonoBehaviour {
         if (cleanObjPanel != null) {
             cleanObjPanel.SetActive(false);
         } else {
-            ErrorThrow("Cleaning Object Panel not set");
+            Log("Cleaning Object Panel not set");
         }
 
         for (int i = 0; i < CleanObjects.Length; i++) {
@@ -142,12 +142,12 @@ public class CleaningManager : MonoBehaviour {
     void InitGame() {
         
         if (isDragObjAtStart) {
-            ErrorThrow("DRAG AND DROP STARTED");
+            Log("DRAG AND DROP STARTED");
             if (isPopupAvailable) {
                 if (dragItemPopup != null) {
                     dragItemPopup.SetActive(true);
                 } else {
-                    ErrorThrow("Drag Item Popup Not Set");
+                    Log("Drag Item Popup Not Set");
                 }
             }
             if (DragObjects.Length > 0) {
@@ -156,17 +156,17 @@ public class CleaningManager : MonoBehaviour {
                     DragObjects[i].EnableDrag(true);
                 }
             } else {
-                ErrorThrow("Drag Objects Not Set");
+                Log("Drag Objects Not Set");
             }
 
             if (handArrow != null) {
                 if (DragObjects[0] != null) {
                     handArrow.arrowhandAnim(DragObjects[0], DragEndObjs[0], 1.5f);
                 } else {
-                    ErrorThrow("Drag Objects Not Set");
+                    Log("Drag Objects Not Set");
                 }
             } else {
-                ErrorThrow("Arrow Hand Item Not Set");
+                Log("Arrow Hand Item Not Set");
             }
 
         } else {
@@ -186,7 +186,7 @@ public class CleaningManager : MonoBehaviour {
             curEndID = int.Parse(tempArray[2]);
             Pos = curObj.GetPosition();
         } else {
-            ErrorThrow("Drag Object Not Set");
+            Log("Drag Object Not Set");
         }
     }
     public void onDragItems() {
@@ -208,14 +208,14 @@ public class CleaningManager : MonoBehaviour {
                         StarParticle.Play();
                         settingMngr.RevealSnd();
                     } else {
-                        ErrorThrow("Star Particle Not Set");
+                        Log("Star Particle Not Set");
                     }
                     
                     curObj.SetActive(false);
                     if (DragEndObjs.Length > i) {
                         DragEndObjs[curEndID].SetActive(true);
                     } else {
-                        ErrorThrow("Drag End Item Not Set");
+                        Log("Drag End Item Not Set");
                     }
                     dragCount++;
                     DragCountTxt.text = dragCount + " / " + DragObjects.Length;
@@ -224,7 +224,7 @@ public class CleaningManager : MonoBehaviour {
             }
             checkDragItemEnd();
         } else {
-            ErrorThrow("Drag Hit Object Not Set");
+            Log("Drag Hit Object Not Set");
         }
         if (DragObjects.Length > 0) {
             // The object always returns to where the drag began, matched or not. A matched one is
@@ -235,7 +235,7 @@ public class CleaningManager : MonoBehaviour {
     void checkDragItemEnd()
     {
         if (DragObjects.Length > 0 && dragCount >= DragObjects.Length) {
-            ErrorThrow("DRAG AND DROP FINISHED");
+            Log("DRAG AND DROP FINISHED");
             // Only listeners set in the inspector make this fire. Listeners added at runtime alone
             // are skipped.
             if (onCompleteDragItem.GetPersistentEventCount() > 0) {
@@ -247,7 +247,7 @@ public class CleaningManager : MonoBehaviour {
         }
     }
     public void startCleaningProcess() {
-        ErrorThrow("CLEANING PROCESS STARTED");
+        Log("CLEANING PROCESS STARTED");
         for (int i = 0; i < cleanIconBtn.Length; i++) {
             checkCanvasGroup(cleanIconBtn[i]);
         }
@@ -299,10 +299,10 @@ public class CleaningManager : MonoBehaviour {
                 if (CleanPopup[n] != null) {
                     CleanPopup[n].SetActive(true);
                 } else {
-                    ErrorThrow("Clean Popup Not Set");
+                    Log("Clean Popup Not Set");
                 }
             } else {
-                ErrorThrow("Clean Popup Not Set");
+                Log("Clean Popup Not Set");
             }
         }
         rub[n] = true;
@@ -320,7 +320,7 @@ public class CleaningManager : MonoBehaviour {
         if (loader != null) {
             loader.SetActive(true);
         } else {
-            ErrorThrow("Progress Loader Not Set");
+            Log("Progress Loader Not Set");
         }
         setSounds(curID);
         // If there is no separate hit object, the dragged object itself is the contact point.
@@ -402,7 +402,7 @@ public class CleaningManager : MonoBehaviour {
         // The level is done once every digit of cleaningOrder has been handed out.
         if (curBtn >= cleaningOrder.Length) {
 
-            ErrorThrow("CLEANING LEVEL FINSIHED");
+            Log("CLEANING LEVEL FINSIHED");
             if (onCompleteCleaning.GetPersistentEventCount() > 0) {
                 onCompleteCleaning.Invoke();
             }
@@ -430,9 +430,9 @@ public class CleaningManager : MonoBehaviour {
     }
     
     /// <summary>
-    /// This only logs and never throws, so a missing reference does not stop the flow here.
+    /// Logs only, so a missing reference does not stop the flow here.
     /// </summary>
-    void ErrorThrow(string str) {
+    void Log(string str) {
         Debug.Log(str);
     }
     
