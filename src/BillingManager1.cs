@@ -113,7 +113,7 @@ public class BillingManager1 : MonoBehaviour
 		// Within 3 units of machine the note is taken.
 		if (dist < 3.0f) {
 			curObj.SetActive (false);
-			StarParticle.transform.gameObject.transform.position = curObj.GetPosition ();
+			StarParticle.transform.position = curObj.GetPosition ();
 			StarParticle.Play ();
 			coinCount--;
 			settingMngr.RevealSnd ();

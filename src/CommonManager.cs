@@ -51,23 +51,21 @@ public class CommonManager : MonoBehaviour {
 
 
     public static GameObject SetSprite(GameObject obj, Sprite spr, float ratio = 100) {
-        GameObject temp = obj;
         float width = 0;
         float height = 0;
-        temp.GetComponent<Image>().sprite = spr;
+        obj.GetComponent<Image>().sprite = spr;
         // The UI size is the sprite bounds times ratio. For example, 2.56×1.28 units at 100 gives
         // 256×128.
         width = (spr.bounds.size.x) * ratio;
         height = (spr.bounds.size.y) * ratio;
-        temp.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
-        return temp;
+        obj.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
+        return obj;
     }
 
     public static GameObject SetSpriteG(GameObject obj, Sprite spr, GameObject _panel3, GameObject _resize, GameObject[] _Btns) {
-        GameObject temp = obj;
         float width = 0;
         float height = 0;
-        temp.GetComponent<Image>().sprite = spr;
+        obj.GetComponent<Image>().sprite = spr;
         width = (spr.bounds.size.x) * 130;
         height = (spr.bounds.size.y) * 130;
         // Keeps the aspect ratio while forcing the width to 130, even for narrower sprites. For
@@ -79,11 +77,10 @@ public class CommonManager : MonoBehaviour {
         width = 130;
         height = width / ratio1;
         height = Mathf.Floor(height);
-        temp.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
-        return temp;
+        obj.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
+        return obj;
     }
     public static GameObject resizeButtons(GameObject obj,Rect rect) {
-        GameObject temp = obj;
         float width = 0;
         float height = 0;
         width = rect.width;
@@ -94,8 +91,8 @@ public class CommonManager : MonoBehaviour {
         width -= 1;
         height = width / ratio1;
         height = Mathf.Floor(height);
-        temp.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
-        return temp;
+        obj.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
+        return obj;
     }
     public static GameObject CreateGameObject(GameObject obj, Sprite spr, Vector3 pos, Transform parentObj, int itemID = 0, float ratio = 100, int groupID = 0) {
         GameObject temp = Instantiate(obj, pos, Quaternion.identity);

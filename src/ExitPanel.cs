@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public partial class ExitPanel : global::UnityEngine.MonoBehaviour
+public partial class ExitPanel : MonoBehaviour
 {
 	public GameObject Panel;
 

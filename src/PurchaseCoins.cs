@@ -206,7 +206,7 @@ public class PurchaseCoins : MonoBehaviour
         for (int i = 0; i < UnityEngine.Random.Range(10, 15); i++)
         {
             
-            GameObject go = Instantiate(CoinPrefab) as GameObject;
+            GameObject go = Instantiate(CoinPrefab);
             go.transform.SetParent(parentObj.transform);
             Vector3 pos = obj.GetPosition();
             pos.x += UnityEngine.Random.Range(-0.5f, 0.5f);
@@ -228,7 +228,7 @@ public class PurchaseCoins : MonoBehaviour
     void DestroyParent()
     {
         print("Destroy obj");
-        Destroy(parentObj.gameObject);
+        Destroy(parentObj);
     }
     public void Claim20CoinsOnVideo()
     {

@@ -37,7 +37,7 @@ public class RewardManager : MonoBehaviour {
             rewardBtns[i].name = "RewardBtn-"+i;
 
             if (alignWithObj) {
-            rewardBtns [i].transform.SetParent (rewardObjs [i].transform.parent.transform);
+            rewardBtns [i].transform.SetParent (rewardObjs [i].transform.parent);
             rewardBtns [i].SetPosition (rewardObjs [i]);
             Vector3 v = rewardBtns [i].GetPosition ();
             // BtnOffset shifts the button from its object's position, using only x and y.

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 
 [Serializable]
-public class SwitchScene : global::UnityEngine.MonoBehaviour
+public class SwitchScene : MonoBehaviour
 {
 	public virtual void LoadLevel(string lname)
 	{
