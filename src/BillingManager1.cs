@@ -57,7 +57,7 @@ public class BillingManager1 : MonoBehaviour
 
 	void setShoe()
 	{
-		for (int i = 0; i < 8; i++) 
+		for (int i = 0; i < CommonManager.ShoeObjSprs1.Length; i++) 
 		{
 			print ("Common_sprites---->>>" + CommonManager.ShoeObjSprs1[i]);
 			// Empty slots keep the sprite already on the object.

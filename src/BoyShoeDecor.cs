@@ -41,8 +41,9 @@ public class BoyShoeDecor : MonoBehaviour {
         // means the same colour in both scenes.
         if (CommonManager.orderCreated1)
         {
-            // Fixed at 8 entries, so the palette from the menu needs at least 8 colours.
-            ShoeColors = new Color[8];
+            // Takes all 8 entries of CommonManager.myColor1, so the palette from the menu needs at
+            // least 8 colours.
+            ShoeColors = new Color[CommonManager.myColor1.Length];
             for (int i = 0; i < ShoeColors.Length; i++)
             {
                 ShoeColors[i] = CommonManager.myColor1[i];

@@ -40,7 +40,7 @@ public class ShoeDecor : MonoBehaviour {
 		// the inspector palette. Without an order the inspector colours stay.
 		if (CommonManager.orderCreated)
 		{
-			ShoeColors = new Color[15];
+			ShoeColors = new Color[CommonManager.myColor.Length];
 			for (int i = 0; i < ShoeColors.Length; i++)
 			{
 				ShoeColors[i] = CommonManager.myColor[i];
@@ -332,7 +332,7 @@ public class ShoeDecor : MonoBehaviour {
 				cur++;
 			}
 		}
-		float barRange = gameObject.SetRange(cur, 0, 5);
+		float barRange = gameObject.SetRange(cur, 0, curDesignID.Length);
 		OrderPopup.EnableDrag(false);
 		OrderPopup.Play("MoveToCenter", true);
 		RedesignBtn.SetActive(true);
